@@ -331,6 +331,7 @@ public class LevelDisplayText : MonoBehaviour
 		text.color = new Color(1f, 1f, 1f, 0f);
 		timer = 0f;
 		currentAlpha = 0f;
+		targetAlpha = 1f;
 	}
 
 	private void Update()
@@ -339,8 +340,7 @@ public class LevelDisplayText : MonoBehaviour
 		{
 			targetAlpha = 0f;
 		}
-		// The alpha eases toward 1, then toward 0 once displayTime has passed. targetAlpha is not
-		// reset in OnEnable, so on a later enable the text stays faded out.
+		// The alpha eases toward 1, then toward 0 once displayTime has passed.
 		currentAlpha = Mathf.SmoothDamp(currentAlpha, targetAlpha, ref refVel, 0.8f);
 		timer += Time.deltaTime;
 		text.color = new Color(1f, 1f, 1f, currentAlpha);

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FrameData : MonoBehaviour
+{
+	public MeshRenderer levelMaterial;
+
+	public MeshRenderer lockMaterial;
+}

@@ -1,0 +1,7 @@
+public enum Locales
+{
+	en,
+	hu,
+	jp,
+	pt
+}

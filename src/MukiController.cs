@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MukiController : MonoBehaviour
+{
+	public GameObject tree;
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class ReadMoreButton : MonoBehaviour
+{
+	public string openurl;
+
+	private void OnMouseUp()
+	{
+		Application.OpenURL(openurl);
+	}
+}
