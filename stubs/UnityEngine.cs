@@ -70,7 +70,6 @@ public class Object
 			}
 		}
 		GameObject clone = (GameObject)map[root];
-		clone.name += "(Clone)";
 		clone.transform.parent = null;
 		if (!Host.building)
 		{
@@ -316,7 +315,7 @@ public static class Input
 
 	internal static KeyCode? key;
 
-	public static Vector3 mousePosition { get; internal set; } = new Vector3(400f, 300f, 0f);
+	public static Vector3 mousePosition { get; internal set; }
 
 	public static bool GetMouseButton(int button) => Input.button;
 
