@@ -31,7 +31,7 @@ public class IceItem : MonoBehaviour
 
 	private void Start()
 	{
-		storedPos = base.transform.position;
+		storedPos = transform.position;
 	}
 
 	private IEnumerator afterstop()
@@ -48,12 +48,12 @@ public class IceItem : MonoBehaviour
 		{
 			// While idle, the movement over the last physics step is recorded. Activate then uses
 			// it as the slide direction and speed.
-			deltaPos = storedPos - base.transform.position;
+			deltaPos = storedPos - transform.position;
 			cter++;
 			if (cter == 5)
 			{
 				cter = 0;
-				longRefDelta = base.transform.position;
+				longRefDelta = transform.position;
 			}
 		}
 		else
@@ -70,9 +70,9 @@ public class IceItem : MonoBehaviour
 			// During a slide, each step keeps subtracting the recorded delta scaled by speed.
 			// Because storedPos is refreshed every step but deltaPos is not, the velocity stays
 			// constant until afterstopsec passes.
-			base.transform.position -= deltaPos * speed;
+			transform.position -= deltaPos * speed;
 		}
-		storedPos = base.transform.position;
+		storedPos = transform.position;
 	}
 
 	public void Activate()
@@ -120,7 +120,7 @@ public class InfoPanelManager : MonoBehaviour
 	{
 		// A release more than 5% of the screen width away from the press counts as a drag, not a
 		// tap.
-		if ((Input.mousePosition - savedMousePos).magnitude > (float)Screen.width * 0.05f)
+		if ((Input.mousePosition - savedMousePos).magnitude > Screen.width * 0.05f)
 		{
 			return;
 		}
@@ -128,11 +128,11 @@ public class InfoPanelManager : MonoBehaviour
 		{
 			return;
 		}
-		title.text = UnityEngine.Object.FindObjectOfType<UniMulti>().getString(paneltitle);
-		desc.text = UnityEngine.Object.FindObjectOfType<UniMulti>().getString(description);
+		title.text = FindObjectOfType<UniMulti>().getString(paneltitle);
+		desc.text = FindObjectOfType<UniMulti>().getString(description);
 		img.sprite = image;
 		rmbtn.openurl = openurl;
-		infoPanel.SetActive(value: true);
+		infoPanel.SetActive(true);
 	}
 }
 public class User
@@ -179,7 +179,7 @@ public class LangSelect : MonoBehaviour
 
 	public void OnMouseUp()
 	{
-		if (Vector2.Distance(savedMouse, Input.mousePosition) > (float)Screen.width * 0.05f)
+		if (Vector2.Distance(savedMouse, Input.mousePosition) > Screen.width * 0.05f)
 		{
 			return;
 		}
@@ -238,7 +238,7 @@ public class LanguageControl : MonoBehaviour
 					PlayerPrefs.GetString("_lang", "en")
 				}
 			});
-			if ((bool)um)
+			if (um)
 			{
 				um.SetLanguage();
 			}
@@ -276,7 +276,7 @@ public class LanguageControl : MonoBehaviour
 					PlayerPrefs.GetString("_lang", "en")
 				}
 			});
-			if ((bool)um)
+			if (um)
 			{
 				um.SetLanguage();
 			}
@@ -323,7 +323,7 @@ public class LevelDisplayText : MonoBehaviour
 		{
 			num = 51;
 		}
-		text.text = string.Format(UnityEngine.Object.FindObjectOfType<UniMulti>().getString("sss9hwwpsdjrz73uugoisfr0uvd01otb"), num);
+		text.text = string.Format(FindObjectOfType<UniMulti>().getString("sss9hwwpsdjrz73uugoisfr0uvd01otb"), num);
 	}
 
 	private void OnEnable()
@@ -370,7 +370,7 @@ public class LevelManager : MonoBehaviour
 
 	private void StartTurnUp()
 	{
-		UnityEngine.Debug.Log("startturnup");
+		Debug.Log("startturnup");
 		if (!selfControl)
 		{
 			delaySecs = 0.2f;
@@ -379,8 +379,8 @@ public class LevelManager : MonoBehaviour
 		turnedOver = !turnedOver;
 		// A negative speed, starting at the clip's end, plays the flip backwards so the same clip
 		// both turns a frame over and turns it back.
-		mainFrame.GetComponent<Animation>()["turnanim"].speed = (turnedOver ? 1 : (-1));
-		mainFrame.GetComponent<Animation>()["turnanim"].time = ((!turnedOver) ? mainFrame.GetComponent<Animation>()["turnanim"].length : 0f);
+		mainFrame.GetComponent<Animation>()["turnanim"].speed = (turnedOver ? 1 : -1);
+		mainFrame.GetComponent<Animation>()["turnanim"].time = (!turnedOver ? mainFrame.GetComponent<Animation>()["turnanim"].length : 0f);
 		mainFrame.GetComponent<Animation>().Play("turnanim");
 		StartCoroutine(delayedTurn());
 	}
@@ -389,7 +389,7 @@ public class LevelManager : MonoBehaviour
 	{
 		for (int i = 0; i < frames.Length; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate(mainFrame);
+			GameObject gameObject = Instantiate(mainFrame);
 			gameObject.transform.parent = frames[0].transform.parent;
 			gameObject.transform.position = frames[i].transform.position;
 			gameObject.transform.rotation = frames[i].transform.rotation;
@@ -414,7 +414,7 @@ public class LevelManager : MonoBehaviour
 				gameObject.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
 			}
 			gameObject.transform.name = "level_" + (i + 1);
-			UnityEngine.Object.Destroy(frames[i]);
+			Destroy(frames[i]);
 			frames[i] = gameObject;
 			gameObject.transform.Rotate(0f, UnityEngine.Random.Range(-5f, 5f), 0f);
 		}
@@ -427,7 +427,7 @@ public class LevelManager : MonoBehaviour
 		// which speeds up the cascade. delaySecs is reset to 0.2 only when selfControl is off.
 		for (int i = 0; i < StorageManager.Level - 1; i++)
 		{
-			frames[i].GetComponent<Animation>()["turnanim"].speed = (turnedOver ? 1 : (-1));
+			frames[i].GetComponent<Animation>()["turnanim"].speed = (turnedOver ? 1 : -1);
 			frames[i].GetComponent<Animation>()["turnanim"].time = (turnedOver ? 0f : frames[i].GetComponent<Animation>()["turnanim"].length);
 			frames[i].GetComponent<Animation>().Play("turnanim");
 			yield return new WaitForSeconds(delaySecs);
@@ -489,7 +489,7 @@ public class LevelSettingsModule : MonoBehaviour
 			bgMaterial.mainTexture = backgrounds[3];
 			break;
 		}
-		MukiController mukiController = UnityEngine.Object.FindObjectOfType<MukiController>();
+		MukiController mukiController = FindObjectOfType<MukiController>();
 		Transform transform = mukiController.transform;
 		Vector3 position = transform.position;
 		position.x = charPos.position.x;
@@ -531,7 +531,7 @@ public class LevelStart : MonoBehaviour
 	{
 		int num = 0;
 		Vector3 vector = Input.mousePosition - savedMousePos;
-		if ((float)Screen.width * 0.05f < vector.magnitude)
+		if (Screen.width * 0.05f < vector.magnitude)
 		{
 			click = false;
 		}
@@ -541,8 +541,8 @@ public class LevelStart : MonoBehaviour
 		}
 		if (StorageManager.Lives < 1)
 		{
-			UnityEngine.Debug.Log("noo lives!!");
-			if ((bool)GameObject.Find("getlivesButton"))
+			Debug.Log("noo lives!!");
+			if (GameObject.Find("getlivesButton"))
 			{
 				GameObject.Find("getlivesButton").GetComponent<Animator>().SetTrigger("pop");
 			}
@@ -550,33 +550,33 @@ public class LevelStart : MonoBehaviour
 		}
 		if (isCustomLevel)
 		{
-			UnityEngine.Object.FindObjectOfType<ScreenFader>().targetmovein.z = 2f;
-			UnityEngine.Object.FindObjectOfType<ScreenFader>().ScreenDark(1f, -1);
+			FindObjectOfType<ScreenFader>().targetmovein.z = 2f;
+			FindObjectOfType<ScreenFader>().ScreenDark(1f, -1);
 			StartCoroutine(delayedStarter());
 			return;
 		}
-		num = int.Parse(base.transform.name.Replace("level_", string.Empty));
+		num = int.Parse(transform.name.Replace("level_", string.Empty));
 		// The same unlock rule as the frames applies: the level index must be below Level-1. A
 		// life is spent only when a level actually opens.
 		if (num > StorageManager.Level - 1)
 		{
-			UnityEngine.Debug.Log("dont open!");
+			Debug.Log("dont open!");
 		}
 		else
 		{
-			UnityEngine.Debug.Log("open!");
+			Debug.Log("open!");
 			string name = "levelstarted_";
 			int num2 = num + 1;
 			FirebaseAnalytics.LogEvent(name + num2, "no", "no");
-			UnityEngine.Debug.Log(Analytics.CustomEvent("levelstarted", new Dictionary<string, object>
+			Debug.Log(Analytics.CustomEvent("levelstarted", new Dictionary<string, object>
 			{
 				{ "levelNo", num + 1 }
 			}));
-			UnityEngine.Debug.Log(Application.persistentDataPath);
+			Debug.Log(Application.persistentDataPath);
 			StorageManager.Lives--;
 			StartCoroutine(screenSwitch(num));
 		}
-		UnityEngine.Debug.Log(num + " clicked");
+		Debug.Log(num + " clicked");
 	}
 
 	private IEnumerator delayedStarter()
@@ -588,13 +588,13 @@ public class LevelStart : MonoBehaviour
 	private IEnumerator screenSwitch(int selectedLevel)
 	{
 		float fce = oc.ScrollToTargetLevel(selectedLevel);
-		UnityEngine.Debug.Log(fce);
+		Debug.Log(fce);
 		// The wait scales with the scroll distance that ScrollToTargetLevel returns. The zoom
 		// starts only after the camera has arrived.
 		yield return new WaitForSeconds(0.05f + fce * 5f);
-		cze.SetTarget(base.transform);
+		cze.SetTarget(transform);
 		yield return new WaitForSeconds(0.3f);
-		UnityEngine.Object.FindObjectOfType<ScreenFader>().ScreenDark(1f, selectedLevel);
+		FindObjectOfType<ScreenFader>().ScreenDark(1f, selectedLevel);
 		yield return null;
 	}
 }
@@ -620,7 +620,7 @@ public class LevitationItem : MonoBehaviour
 		// Once the rise time is up, the tagged object becomes "grass" and fades toward light grey.
 		// Activate had tinted it blue.
 		move = false;
-		if ((bool)taggableObj)
+		if (taggableObj)
 		{
 			taggableObj.tag = "grass";
 			if (!taggableObj.transform.GetComponent<ColorFader>())
@@ -641,27 +641,27 @@ public class LevitationItem : MonoBehaviour
 	{
 		if (move)
 		{
-			Vector3 localPosition = base.transform.localPosition;
+			Vector3 localPosition = transform.localPosition;
 			// SmoothDamp uses speed as its smoothing time, so a larger value makes the rise
 			// slower.
 			localPosition.y = Mathf.SmoothDamp(localPosition.y, targetY, ref refvel, speed);
-			base.transform.localPosition = localPosition;
+			transform.localPosition = localPosition;
 		}
 	}
 
 	private void OnCollisionEnter(Collision coll)
 	{
-		UnityEngine.Debug.Log("lolo");
+		Debug.Log("lolo");
 		if (StopIfHit && coll.transform.tag.Equals("akadaly"))
 		{
-			UnityEngine.Object.Destroy(coll.gameObject);
+			Destroy(coll.gameObject);
 			move = false;
 		}
 	}
 
 	public void Activate()
 	{
-		if ((bool)taggableObj)
+		if (taggableObj)
 		{
 			if (!taggableObj.transform.GetComponent<ColorFader>())
 			{
@@ -718,7 +718,7 @@ public class LivesDisplay : MonoBehaviour
 		lastTime = StorageManager.LastHearthActionStamp;
 		lastTime = lastTime.AddMinutes(reloadTime);
 		ElapsedTimeCheck();
-		if ((bool)buttonVideo && (bool)button2Video && (bool)buttonOrigText && (bool)button2OrigText)
+		if (buttonVideo && button2Video && buttonOrigText && button2OrigText)
 		{
 			if (StorageManager.Lives > 0)
 			{
@@ -735,7 +735,7 @@ public class LivesDisplay : MonoBehaviour
 				button2OrigText.enabled = false;
 			}
 		}
-		if (!(enabledHearth != null))
+		if (enabledHearth == null)
 		{
 			return;
 		}
@@ -745,7 +745,7 @@ public class LivesDisplay : MonoBehaviour
 			// repeated calls to Start do not pile up copies.
 			for (int i = 1; i < allHearths.Length; i++)
 			{
-				UnityEngine.Object.Destroy(allHearths[i].gameObject);
+				Destroy(allHearths[i].gameObject);
 			}
 		}
 		allHearths = new RectTransform[Globals.maximumLives];
@@ -755,12 +755,12 @@ public class LivesDisplay : MonoBehaviour
 		firstHearth.GetComponent<Image>().sprite = disabledHearth;
 		for (int j = 1; j < Globals.maximumLives; j++)
 		{
-			RectTransform component = UnityEngine.Object.Instantiate(firstHearth.gameObject).GetComponent<RectTransform>();
+			RectTransform component = Instantiate(firstHearth.gameObject).GetComponent<RectTransform>();
 			allHearths[j] = component;
 			allHearths[j].SetParent(firstHearth.parent);
 			allHearths[j].localScale = firstHearth.localScale;
 			allHearths[j].localEulerAngles = Vector3.zero;
-			allHearths[j].anchoredPosition3D = firstHearth.anchoredPosition3D + new Vector3((float)j * hearthDistance, 0f, 0f);
+			allHearths[j].anchoredPosition3D = firstHearth.anchoredPosition3D + new Vector3(j * hearthDistance, 0f, 0f);
 		}
 		for (int k = 0; k < StorageManager.Lives; k++)
 		{
@@ -778,7 +778,7 @@ public class LivesDisplay : MonoBehaviour
 
 	public void ShowRewardedAd()
 	{
-		UnityEngine.Debug.Log("show");
+		Debug.Log("show");
 		if (Advertisement.IsReady("rewardedVideo"))
 		{
 			ShowOptions showOptions = new ShowOptions();
@@ -792,7 +792,7 @@ public class LivesDisplay : MonoBehaviour
 		switch (result)
 		{
 		case ShowResult.Finished:
-			UnityEngine.Debug.Log("The ad was successfully shown.");
+			Debug.Log("The ad was successfully shown.");
 			StorageManager.Lives++;
 			if (StorageManager.Lives > Globals.maximumLives)
 			{
@@ -803,10 +803,10 @@ public class LivesDisplay : MonoBehaviour
 			Start();
 			break;
 		case ShowResult.Skipped:
-			UnityEngine.Debug.Log("The ad was skipped before reaching the end.");
+			Debug.Log("The ad was skipped before reaching the end.");
 			break;
 		case ShowResult.Failed:
-			UnityEngine.Debug.LogError("The ad failed to be shown.");
+			Debug.LogError("The ad failed to be shown.");
 			break;
 		}
 	}
