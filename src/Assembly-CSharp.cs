@@ -502,8 +502,7 @@ public class LevelSettingsModule : MonoBehaviour
 		position.y = charPos.eulerAngles.y;
 		transform.eulerAngles = position;
 		mukiController.tree.transform.position = treePos.position;
-		Transform transform2 = GameObject.FindGameObjectWithTag("endpoint").transform;
-		transform2.position = pointPos.position;
+		GameObject.FindGameObjectWithTag("endpoint").transform.position = pointPos.position;
 	}
 }
 public class LevelStart : MonoBehaviour
@@ -530,8 +529,7 @@ public class LevelStart : MonoBehaviour
 	private void OnMouseUp()
 	{
 		int num = 0;
-		Vector3 vector = Input.mousePosition - savedMousePos;
-		if (Screen.width * 0.05f < vector.magnitude)
+		if (Screen.width * 0.05f < (Input.mousePosition - savedMousePos).magnitude)
 		{
 			click = false;
 		}
@@ -565,9 +563,7 @@ public class LevelStart : MonoBehaviour
 		else
 		{
 			Debug.Log("open!");
-			string name = "levelstarted_";
-			int num2 = num + 1;
-			FirebaseAnalytics.LogEvent(name + num2, "no", "no");
+			FirebaseAnalytics.LogEvent("levelstarted_" + (num + 1), "no", "no");
 			Debug.Log(Analytics.CustomEvent("levelstarted", new Dictionary<string, object>
 			{
 				{ "levelNo", num + 1 }
@@ -631,8 +627,7 @@ public class LevitationItem : MonoBehaviour
 			}
 			else
 			{
-				ColorFader component = taggableObj.transform.gameObject.GetComponent<ColorFader>();
-				component.targetColor = new Vector3(0.9f, 0.9f, 0.9f);
+				taggableObj.transform.gameObject.GetComponent<ColorFader>().targetColor = new Vector3(0.9f, 0.9f, 0.9f);
 			}
 		}
 	}
@@ -671,8 +666,7 @@ public class LevitationItem : MonoBehaviour
 			}
 			else
 			{
-				ColorFader component = taggableObj.transform.gameObject.GetComponent<ColorFader>();
-				component.targetColor = new Vector3(0.5f, 0.5f, 0.9f);
+				taggableObj.transform.gameObject.GetComponent<ColorFader>().targetColor = new Vector3(0.5f, 0.5f, 0.9f);
 			}
 		}
 		move = true;
@@ -755,8 +749,7 @@ public class LivesDisplay : MonoBehaviour
 		firstHearth.GetComponent<Image>().sprite = disabledHearth;
 		for (int j = 1; j < Globals.maximumLives; j++)
 		{
-			RectTransform component = Instantiate(firstHearth.gameObject).GetComponent<RectTransform>();
-			allHearths[j] = component;
+			allHearths[j] = Instantiate(firstHearth.gameObject).GetComponent<RectTransform>();
 			allHearths[j].SetParent(firstHearth.parent);
 			allHearths[j].localScale = firstHearth.localScale;
 			allHearths[j].localEulerAngles = Vector3.zero;
@@ -781,9 +774,7 @@ public class LivesDisplay : MonoBehaviour
 		Debug.Log("show");
 		if (Advertisement.IsReady("rewardedVideo"))
 		{
-			ShowOptions showOptions = new ShowOptions();
-			showOptions.resultCallback = HandleShowResult;
-			Advertisement.Show("rewardedVideo", showOptions);
+			Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleShowResult });
 		}
 	}
 
