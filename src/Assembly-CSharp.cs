@@ -389,34 +389,34 @@ public class LevelManager : MonoBehaviour
 	{
 		for (int i = 0; i < frames.Length; i++)
 		{
-			GameObject gameObject = Instantiate(mainFrame);
-			gameObject.transform.parent = frames[0].transform.parent;
-			gameObject.transform.position = frames[i].transform.position;
-			gameObject.transform.rotation = frames[i].transform.rotation;
-			gameObject.transform.localScale = frames[0].transform.localScale;
+			GameObject frame = Instantiate(mainFrame);
+			frame.transform.parent = frames[0].transform.parent;
+			frame.transform.position = frames[i].transform.position;
+			frame.transform.rotation = frames[i].transform.rotation;
+			frame.transform.localScale = frames[0].transform.localScale;
 			// Frames past the end of levelTextures keep whatever texture the clone of mainFrame
 			// had.
 			if (i < levelTextures.Length)
 			{
-				gameObject.GetComponent<FrameData>().levelMaterial.material.mainTexture = levelTextures[i];
+				frame.GetComponent<FrameData>().levelMaterial.material.mainTexture = levelTextures[i];
 			}
 			// Frame i shows level number i+2 and is named "level_(i+1)". It is locked when i+1
 			// exceeds Level-1, meaning only levels below the stored progress can be opened.
 			if (i + 1 > StorageManager.Level - 1)
 			{
-				gameObject.GetComponent<FrameData>().levelMaterial.material.mainTexture = gameObject.GetComponent<FrameData>().lockMaterial.material.mainTexture;
-				gameObject.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
-				gameObject.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
+				frame.GetComponent<FrameData>().levelMaterial.material.mainTexture = frame.GetComponent<FrameData>().lockMaterial.material.mainTexture;
+				frame.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
+				frame.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
 			}
 			else
 			{
-				gameObject.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
-				gameObject.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
+				frame.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
+				frame.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
 			}
-			gameObject.transform.name = "level_" + (i + 1);
+			frame.transform.name = "level_" + (i + 1);
 			Destroy(frames[i]);
-			frames[i] = gameObject;
-			gameObject.transform.Rotate(0f, UnityEngine.Random.Range(-5f, 5f), 0f);
+			frames[i] = frame;
+			frame.transform.Rotate(0f, UnityEngine.Random.Range(-5f, 5f), 0f);
 		}
 	}
 
@@ -490,17 +490,17 @@ public class LevelSettingsModule : MonoBehaviour
 			break;
 		}
 		MukiController mukiController = FindObjectOfType<MukiController>();
-		Transform transform = mukiController.transform;
-		Vector3 position = transform.position;
+		Transform character = mukiController.transform;
+		Vector3 position = character.position;
 		position.x = charPos.position.x;
 		position.z = charPos.position.z;
 		// The character is placed one unit behind charPos, on charPos's x and z, and keeps its own
 		// height.
 		position -= charPos.forward;
-		transform.position = position;
-		position = transform.eulerAngles;
-		position.y = charPos.eulerAngles.y;
-		transform.eulerAngles = position;
+		character.position = position;
+		Vector3 angles = character.eulerAngles;
+		angles.y = charPos.eulerAngles.y;
+		character.eulerAngles = angles;
 		mukiController.tree.transform.position = treePos.position;
 		GameObject.FindGameObjectWithTag("endpoint").transform.position = pointPos.position;
 	}
@@ -583,11 +583,11 @@ public class LevelStart : MonoBehaviour
 
 	private IEnumerator screenSwitch(int selectedLevel)
 	{
-		float fce = oc.ScrollToTargetLevel(selectedLevel);
-		Debug.Log(fce);
+		float distance = oc.ScrollToTargetLevel(selectedLevel);
+		Debug.Log(distance);
 		// The wait scales with the scroll distance that ScrollToTargetLevel returns. The zoom
 		// starts only after the camera has arrived.
-		yield return new WaitForSeconds(0.05f + fce * 5f);
+		yield return new WaitForSeconds(0.05f + distance * 5f);
 		cze.SetTarget(transform);
 		yield return new WaitForSeconds(0.3f);
 		FindObjectOfType<ScreenFader>().ScreenDark(1f, selectedLevel);
