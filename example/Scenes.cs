@@ -87,7 +87,7 @@ public static class Scenes
 		levelManager.levelTextures = new Texture[4];
 		for (int i = 0; i < 4; i++)
 		{
-			levelManager.frames[i] = Place<Transform>("place", levelManager.transform, 20f * (float)(i + 1)).gameObject;
+			levelManager.frames[i] = Place<Transform>("place", levelManager.transform, 20f * (i + 1)).gameObject;
 			levelManager.levelTextures[i] = new Texture { name = "picture_" + (i + 1) };
 		}
 		LivesDisplay lives = Add<LivesDisplay>("lives");

@@ -15,11 +15,11 @@ public class CamZoomEffect : MonoBehaviour
 
 	private void Update()
 	{
-		if ((bool)target)
+		if (target)
 		{
 			// A frame's picture faces back along its forward axis.
 			Vector3 point = target.position - target.forward * distance;
-			base.transform.position = Vector3.Lerp(base.transform.position, point, Mathf.Min(1f, easing * Time.deltaTime));
+			transform.position = Vector3.Lerp(transform.position, point, Mathf.Min(1f, easing * Time.deltaTime));
 		}
 	}
 }

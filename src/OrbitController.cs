@@ -22,7 +22,7 @@ public class OrbitController : MonoBehaviour
 	public float ScrollToTargetLevel(int level)
 	{
 		hasTarget = true;
-		targetTrack = (float)level * trackPerLevel;
+		targetTrack = level * trackPerLevel;
 		return Mathf.Abs(targetTrack - track);
 	}
 
@@ -37,13 +37,13 @@ public class OrbitController : MonoBehaviour
 		{
 			if (dragging)
 			{
-				track += (Input.mousePosition.x - lastMouseX) / (float)Screen.width * dragSpeed;
+				track += (Input.mousePosition.x - lastMouseX) / Screen.width * dragSpeed;
 			}
 			lastMouseX = Input.mousePosition.x;
 		}
 		dragging = Input.GetMouseButton(0);
-		Vector3 eulerAngles = base.transform.eulerAngles;
+		Vector3 eulerAngles = transform.eulerAngles;
 		eulerAngles.y = track * degreesPerTrack;
-		base.transform.eulerAngles = eulerAngles;
+		transform.eulerAngles = eulerAngles;
 	}
 }

@@ -10,11 +10,11 @@ public class Pathwalker : MonoBehaviour
 
 	private void Update()
 	{
-		Vector3 direction = waypoints[target].position - base.transform.position;
+		Vector3 direction = waypoints[target].position - transform.position;
 		if (direction.magnitude < reachDistance)
 		{
 			target = (target + 1) % waypoints.Length;
-			direction = waypoints[target].position - base.transform.position;
+			direction = waypoints[target].position - transform.position;
 		}
 		GetComponent<thirdController>().Move(direction.normalized, false, false);
 	}

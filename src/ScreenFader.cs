@@ -16,7 +16,7 @@ public class ScreenFader : MonoBehaviour
 		Material material = GetComponent<MeshRenderer>().material;
 		Color color = material.color;
 		float startAlpha = color.a;
-		Vector3 startPosition = base.transform.localPosition;
+		Vector3 startPosition = transform.localPosition;
 		// Over a second.
 		for (float t = 0f; t < 1f; t += Time.deltaTime)
 		{
@@ -24,7 +24,7 @@ public class ScreenFader : MonoBehaviour
 			float k = Mathf.Min(1f, t + Time.deltaTime);
 			color.a = Mathf.Lerp(startAlpha, alpha, k);
 			material.color = color;
-			base.transform.localPosition = Vector3.Lerp(startPosition, targetmovein, k);
+			transform.localPosition = Vector3.Lerp(startPosition, targetmovein, k);
 		}
 		// Level -1 loads nothing: the caller loads its own scene.
 		if (level >= 0)

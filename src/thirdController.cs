@@ -6,6 +6,6 @@ public class thirdController : MonoBehaviour
 
 	public void Move(Vector3 move, bool crouch, bool jump)
 	{
-		base.transform.position += move * speed * Time.deltaTime;
+		transform.position += move * speed * Time.deltaTime;
 	}
 }

@@ -98,7 +98,7 @@ public static class Host
 	public static void Press(GameObject target, float dx)
 	{
 		Input.button = true;
-		if ((bool)target)
+		if (target)
 		{
 			Send(target, "OnMouseDown");
 		}
@@ -107,7 +107,7 @@ public static class Host
 			Input.mousePosition += new Vector3(dx / 10f, 0f, 0f);
 			Step();
 		}
-		if ((bool)target)
+		if (target)
 		{
 			Send(target, "OnMouseUp");
 		}
