@@ -69,13 +69,13 @@ public class GameTests
 		Host.Load("menu");
 		Host.Press(Find("level_0"), 0f);
 		Assert.True(Get<Animator>("getlivesButton").GetBool("pop"));
-		StorageManager.Lives = 5;
+		StorageManager.Lives = Globals.maximumLives;
 		Host.Press(Find("level_1"), 0f);
 		Host.Press(Find("level_0"), 100f);
 		Host.Press(Find("gift"), 0f);
 		Host.Wait(1f);
 		Assert.Equal("gift_level", SceneManager.GetActiveScene().name);
-		Assert.Equal(5, StorageManager.Lives);
+		Assert.Equal(Globals.maximumLives, StorageManager.Lives);
 	}
 
 	[Fact]
@@ -105,7 +105,7 @@ public class GameTests
 		Assert.StartsWith("09:", Get<Text>("time").text);
 		StorageManager.LastHearthActionStamp = DateTime.Now.AddHours(-5.0);
 		Host.Wait(1f);
-		Assert.Equal(5, StorageManager.Lives);
+		Assert.Equal(Globals.maximumLives, StorageManager.Lives);
 		Assert.Equal("", Get<Text>("time").text);
 	}
 
