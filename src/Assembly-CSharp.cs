@@ -389,34 +389,34 @@ public class LevelManager : MonoBehaviour
 	{
 		for (int i = 0; i < frames.Length; i++)
 		{
-			GameObject frame = Instantiate(mainFrame);
-			frame.transform.parent = frames[0].transform.parent;
-			frame.transform.position = frames[i].transform.position;
-			frame.transform.rotation = frames[i].transform.rotation;
-			frame.transform.localScale = frames[0].transform.localScale;
+			GameObject gameObject = Instantiate(mainFrame);
+			gameObject.transform.parent = frames[0].transform.parent;
+			gameObject.transform.position = frames[i].transform.position;
+			gameObject.transform.rotation = frames[i].transform.rotation;
+			gameObject.transform.localScale = frames[0].transform.localScale;
 			// Frames past the end of levelTextures keep whatever texture the clone of mainFrame
 			// had.
 			if (i < levelTextures.Length)
 			{
-				frame.GetComponent<FrameData>().levelMaterial.material.mainTexture = levelTextures[i];
+				gameObject.GetComponent<FrameData>().levelMaterial.material.mainTexture = levelTextures[i];
 			}
 			// Frame i shows level number i+2 and is named "level_(i+1)". It is locked when i+1
 			// exceeds Level-1, meaning only levels below the stored progress can be opened.
 			if (i + 1 > StorageManager.Level - 1)
 			{
-				frame.GetComponent<FrameData>().levelMaterial.material.mainTexture = frame.GetComponent<FrameData>().lockMaterial.material.mainTexture;
-				frame.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
-				frame.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
+				gameObject.GetComponent<FrameData>().levelMaterial.material.mainTexture = gameObject.GetComponent<FrameData>().lockMaterial.material.mainTexture;
+				gameObject.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
+				gameObject.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
 			}
 			else
 			{
-				frame.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
-				frame.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
+				gameObject.GetComponentsInChildren<TextMesh>()[0].text = (i + 2).ToString();
+				gameObject.GetComponentsInChildren<TextMesh>()[1].text = (i + 2).ToString();
 			}
-			frame.transform.name = "level_" + (i + 1);
+			gameObject.transform.name = "level_" + (i + 1);
 			Destroy(frames[i]);
-			frames[i] = frame;
-			frame.transform.Rotate(0f, UnityEngine.Random.Range(-5f, 5f), 0f);
+			frames[i] = gameObject;
+			gameObject.transform.Rotate(0f, UnityEngine.Random.Range(-5f, 5f), 0f);
 		}
 	}
 
